@@ -1,14 +1,18 @@
 // The host's part: each scene built as its scene file would hold it. Art is blank named objects.
 using System;
+using System.Globalization;
+using System.Linq;
 using UnityEngine;
 
 public static class Scenes {
-	public static readonly string[] Names = { "demo-menu" };
+	public static readonly string[] Names = { "demo-menu", "demo" };
+	static readonly string[] clips = { "idle", "run", "jumpAttack", "roar", "bite" };
 
 	/// <summary>Builds the scene and gives back its status line.</summary>
 	public static Func<string> Build(string scene) {
 		switch (scene) {
 			case "demo-menu": return DemoMenu();
+			case "demo": return Demo();
 			default: throw new ArgumentException("unknown scene " + scene);
 		}
 	}
@@ -19,4 +23,89 @@ public static class Scenes {
 		menu.skinIPhone4 = new GUISkin { name = "iPhone4" };
 		return () => "skin " + GUI.skin?.name + "; drawn: " + string.Join(" | ", Engine.Texts);
 	}
+
+	/// <summary>The menu's sixth scene: dynamic joystick, visible on touch, cubic, four buttons.</summary>
+	static Func<string> Demo() {
+		GameObject penelope = new GameObject("Penelope");
+		penelope.AddComponent<CharacterController>();
+		Animation animation = penelope.AddComponent<Animation>();
+		penelope.AddComponent<AnimationControllerExt>().animationTarget = animation;
+		new GameObject("animtest").AddComponent<GUIText>();
+		JoystickCircle joystick = Joystick("Joystick");
+		joystick.forceOutputType = OutputForceType.Cubic;
+		ControllerGameSimple game = new GameObject("GameController").AddComponent<ControllerGameSimple>();
+		ControllerGUIButton[] buttons = {
+			Button("ButtonA", 0.65f, 0.2f, game, "ButtonATouchedDown", null, null, null),
+			Button("ButtonB", 0.9f, 0.2f, game, "ButtonBTouchedDown", null, null, null),
+			Button("ButtonC", 0.65f, 0.5f, game, null, "ButtonCTouchedDownAndContinue", null, null),
+			Button("ButtonD", 0.9f, 0.5f, game, "ButtonDTouchedDown", "ButtonDTouchedDownAndContinue", "ButtonDRelease", "ButtonDRelease")
+		};
+		Camera camera1 = Camera("Camera1", new Vector3(0, 5, -10));
+		FollowTransformExt follow = camera1.gameObject.AddComponent<FollowTransformExt>();
+		follow.targetTransform = penelope.transform;
+		follow.joystickToControl = joystick;
+		Camera camera2 = Camera("Camera2", new Vector3(0, 20, 0));
+		camera2.transform.rotation = Quaternion.Euler(90, 0, 0);
+		camera2.gameObject.AddComponent<FollowTransformPenelope>().targetTransform = penelope.transform;
+		game.transformPenelope = penelope.transform;
+		game.camera1FollowWithZoom = camera1;
+		game.camera2TopView = camera2;
+		GUITexture area = joystick.transform.Find(0), finger = joystick.transform.Find(1);
+		return () => {
+			GameObject sphere = Engine.Objects.LastOrDefault(o => o.name == "Sphere");
+			return "joystick angle " + N(joystick.outputAngleRad) + " xy " + joystick.outputXY + " force " + N(joystick.outputForce)
+				+ " finger inset (" + N(finger.pixelInset.x) + ", " + N(finger.pixelInset.y) + ") alpha area " + N(area.color.a) + " finger " + N(finger.color.a)
+				+ "; Penelope " + penelope.transform.position + " " + Playing(animation)
+				+ "; active " + Active(camera1.gameObject, camera2.gameObject) + ", Camera1 angles " + camera1.transform.rotation.eulerAngles
+				+ "; sphere " + (sphere == null ? "none" : sphere.transform.position + " scale " + sphere.transform.localScale + " velocity " + sphere.rigidbody.velocity)
+				+ "; pressed " + Pressed(buttons);
+		};
+	}
+
+	/// <summary>A JoystickCircle with its "ThumbArea" and "ThumbFinger" children, on the left half.</summary>
+	public static JoystickCircle Joystick(string name) {
+		GameObject stick = new GameObject(name);
+		Picture("ThumbArea", 0.15f, 0.2f, 0.2f, 0.3f).transform.parent = stick.transform;
+		Picture("ThumbFinger", 0.15f, 0.2f, 0.1f, 0.15f).transform.parent = stick.transform;
+		JoystickCircle joystick = stick.AddComponent<JoystickCircle>();
+		joystick.radiusThumbAreaRatio = 0.1f;
+		return joystick;
+	}
+
+	static GUITexture Find(this Transform parent, int child) => (GUITexture)parent.GetComponentsInChildren(typeof(GUITexture))[child];
+
+	static GUITexture Picture(string name, float x, float y, float width, float height) {
+		GameObject picture = new GameObject(name);
+		picture.transform.position = new Vector3(x, y, 0);
+		picture.transform.localScale = new Vector3(width, height, 1);
+		GUITexture texture = picture.AddComponent<GUITexture>();
+		texture.texture = new Texture { name = name };
+		return texture;
+	}
+
+	/// <summary>A GUITexture with a normal and an over texture, sending to target's object.</summary>
+	static ControllerGUIButton Button(string name, float x, float y, MonoBehaviour target, string down, string held, string upInside, string upOutside) {
+		ControllerGUIButton button = Picture(name, x, y, 0.1f, 0.15f).gameObject.AddComponent<ControllerGUIButton>();
+		button.imageOver = new Texture { name = name + "Over" };
+		button.scriptControllerGUI = target;
+		button.functionTouchDown = down;
+		button.functionTouchedDownAndContinue = held;
+		button.functionTouchUpInside = upInside;
+		button.functionTouchUpOutside = upOutside;
+		return button;
+	}
+
+	static Camera Camera(string name, Vector3 position) {
+		GameObject camera = new GameObject(name);
+		camera.transform.position = position;
+		return camera.AddComponent<Camera>();
+	}
+
+	static string Playing(Animation animation) => string.Join(" ", clips.Where(animation.IsPlaying));
+
+	static string Active(params GameObject[] objects) => string.Join(" ", objects.Where(o => o.active).Select(o => o.name));
+
+	static string Pressed(ControllerGUIButton[] buttons) => string.Join(" ", buttons.Where(b => b.isOverImage).Select(b => b.gameObject.name));
+
+	static string N(float value) => (Math.Round(value, 4) + 0.0).ToString(CultureInfo.InvariantCulture);
 }
