@@ -46,7 +46,7 @@ public class Host {
 			}
 		}
 		Engine.Frame(touches.ToArray(), contacts);
-		for (int frame = 1; frame < Math.Round(wait / Time.deltaTime); frame++) Engine.Frame(new Touch[0]);
+		for (int frame = 1; frame < Math.Ceiling(wait / Time.deltaTime - 1e-3); frame++) Engine.Frame(new Touch[0]);
 		return Engine.Log.Skip(logged).ToList();
 	}
 

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 
 public static class Scenes {
-	public static readonly string[] Names = { "demo-menu", "demo" };
+	public static readonly string[] Names = { "demo-menu", "demo", "menu" };
 	static readonly string[] clips = { "idle", "run", "jumpAttack", "roar", "bite" };
 
 	/// <summary>Builds the scene and gives back its status line.</summary>
@@ -13,6 +13,7 @@ public static class Scenes {
 		switch (scene) {
 			case "demo-menu": return DemoMenu();
 			case "demo": return Demo();
+			case "menu": return Menu();
 			default: throw new ArgumentException("unknown scene " + scene);
 		}
 	}
@@ -60,6 +61,28 @@ public static class Scenes {
 				+ "; sphere " + (sphere == null ? "none" : sphere.transform.position + " scale " + sphere.transform.localScale + " velocity " + sphere.rigidbody.velocity)
 				+ "; pressed " + Pressed(buttons);
 		};
+	}
+
+	/// <summary>The game's main menu.</summary>
+	static Func<string> Menu() {
+		GameObject menuObject = new GameObject("Menu");
+		MenuScript2 menu = menuObject.AddComponent<MenuScript2>();
+		menuObject.AddComponent<AudioSource>();
+		menu.cheersound = new AudioClip { name = "cheer" };
+		GameObject high = new GameObject("highcontainer"), score = new GameObject("highscore");
+		score.transform.parent = high.transform;
+		GUIText scoreText = score.AddComponent<GUIText>();
+		new GameObject("btnselectsound").AddComponent<AudioSource>().clip = new AudioClip { name = "click" };
+		menu.loadingobj = new GameObject("loading");
+		menu.loadingobj.active = false;
+		menu.btnplay = Button("btnplay", 0.5f, 0.7f, menu, null, null, "play", null).gameObject;
+		menu.btnplaynight = Button("btnplaynight", 0.5f, 0.55f, menu, null, null, "playnight", null).gameObject;
+		menu.btnmoregames = Button("btnmoregames", 0.5f, 0.4f, menu, null, null, "moregames", null).gameObject;
+		GameObject[] shown = { menu.loadingobj, menu.btnplay, menu.btnplaynight, menu.btnmoregames,
+			Button("btnquit", 0.8f, 0.1f, menu, null, null, "quit", null).gameObject,
+			Button("btnsetting", 0.5f, 0.25f, menu, null, null, "setting", null).gameObject,
+			Button("btnrate", 0.2f, 0.1f, menu, null, null, "rate", null).gameObject, high };
+		return () => "highscore " + scoreText.text + "; active " + Active(shown);
 	}
 
 	/// <summary>A JoystickCircle with its "ThumbArea" and "ThumbFinger" children, on the left half.</summary>
