@@ -17,7 +17,12 @@ static class Program {
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			if (line.StartsWith("#")) continue;
-			foreach (string log in host.Step(line)) Console.WriteLine(log);
+			try {
+				foreach (string log in host.Step(line)) Console.WriteLine(log);
+			}
+			catch (Exception e) {
+				Console.WriteLine("input error: " + e.Message);
+			}
 			Console.WriteLine("status: " + host.Status());
 		}
 		return 0;

@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 
 public static class Scenes {
-	public static readonly string[] Names = { "demo-menu", "demo", "menu" };
+	public static readonly string[] Names = { "demo-menu", "demo", "menu", "farm" };
 	static readonly string[] clips = { "idle", "run", "jumpAttack", "roar", "bite" };
 
 	/// <summary>Builds the scene and gives back its status line.</summary>
@@ -14,6 +14,7 @@ public static class Scenes {
 			case "demo-menu": return DemoMenu();
 			case "demo": return Demo();
 			case "menu": return Menu();
+			case "farm": return Farm();
 			default: throw new ArgumentException("unknown scene " + scene);
 		}
 	}
@@ -83,6 +84,57 @@ public static class Scenes {
 			Button("btnsetting", 0.5f, 0.25f, menu, null, null, "setting", null).gameObject,
 			Button("btnrate", 0.2f, 0.1f, menu, null, null, "rate", null).gameObject, high };
 		return () => "highscore " + scoreText.text + "; active " + Active(shown);
+	}
+
+	/// <summary>farmsceneday: the Dino, its action buttons, things to hit and the field-of-view slider.</summary>
+	static Func<string> Farm() {
+		GameObject dino = new GameObject("Dino");
+		dino.AddComponent<CharacterController>();
+		Animation animation = dino.AddComponent<Animation>();
+		dino.AddComponent<AudioSource>();
+		AnimationControllerExt controller = dino.AddComponent<AnimationControllerExt>();
+		controller.animationTarget = animation;
+		collisiontest hits = dino.AddComponent<collisiontest>();
+		hits.vegecollideclip = new AudioClip { name = "vegetable" };
+		hits.carcollideclip = new AudioClip { name = "car" };
+		hits.peoplecollideclip = new AudioClip { name = "people" };
+		hits.othercollideclip = new AudioClip { name = "other" };
+		GUIText[] texts = { Text("animtest", null), Text("score", "0"), Text("objname", null) };
+		ControllerGUIButton[] buttons = {
+			Button("ButtonA", 0.75f, 0.15f, controller, null, "playAnimationAttackStart", "playAnimationAttackEnd", "playAnimationAttackEnd"),
+			Button("ButtonB", 0.9f, 0.15f, controller, null, "playAnimationDefenceStart", "playAnimationDefenceEnd", "playAnimationDefenceEnd")
+		};
+		foreach (ControllerGUIButton button in buttons) {
+			SetupScale scale = button.gameObject.AddComponent<SetupScale>();
+			scale.aspectRatioTypeInEditorMode = AspectRatioExtended.iPhone;
+			scale.scalingMode = button == buttons[0] ? ScaleModeExtended.ScaleToFit : ScaleModeExtended.ScaleToFill;
+		}
+		GameObject gui = new GameObject("GUI");
+		gui.AddComponent<AudioSource>();
+		GUIDebug debug = gui.AddComponent<GUIDebug>();
+		debug.roarclip = new AudioClip { name = "roar" };
+		debug.myplayer = dino;
+		debug.guiTextureTransformButtonA = buttons[0].transform;
+		debug.guiTextureTransformButtonB = buttons[1].transform;
+		Camera camera = Camera("Main Camera", new Vector3(0, 6, -12));
+		camera.gameObject.AddComponent<FollowTransformPenelope>().targetTransform = dino.transform;
+		camera.gameObject.AddComponent<guimanage>();
+		string[] things = { "carrot_1", "red_car_2", "farmer_3", "haystack_6" }, tags = { "vegetable", "car", "people", "Untagged" };
+		for (int i = 0; i < things.Length; i++) {
+			GameObject thing = new GameObject(things[i]) { tag = tags[i] };
+			thing.transform.position = new Vector3(2 * i - 3, 0, 5);
+			thing.AddComponent<Rigidbody>().isKinematic = true;
+			thing.AddComponent<Collider>().isTrigger = true;
+		}
+		return () => "score " + texts[1].text + " objname \"" + texts[2].text + "\" animtest \"" + texts[0].text + "\"; Dino " + Playing(animation)
+			+ "; field of view " + N(camera.fieldOfView) + "; ButtonA scale " + buttons[0].transform.localScale + " ButtonB scale " + buttons[1].transform.localScale
+			+ " pressed " + Pressed(buttons) + "; left " + string.Join(" ", Engine.Objects.Select(o => o.name).Intersect(things));
+	}
+
+	static GUIText Text(string name, string text) {
+		GUIText guiText = new GameObject(name).AddComponent<GUIText>();
+		guiText.text = text;
+		return guiText;
 	}
 
 	/// <summary>A JoystickCircle with its "ThumbArea" and "ThumbFinger" children, on the left half.</summary>
