@@ -52,7 +52,8 @@ public static class Scenes {
 		game.transformPenelope = penelope.transform;
 		game.camera1FollowWithZoom = camera1;
 		game.camera2TopView = camera2;
-		GUITexture area = joystick.transform.Find(0), finger = joystick.transform.Find(1);
+		Component[] thumbs = joystick.GetComponentsInChildren(typeof(GUITexture));
+		GUITexture area = (GUITexture)thumbs[0], finger = (GUITexture)thumbs[1];
 		return () => {
 			GameObject sphere = Engine.Objects.LastOrDefault(o => o.name == "Sphere");
 			return "joystick angle " + N(joystick.outputAngleRad) + " xy " + joystick.outputXY + " force " + N(joystick.outputForce)
@@ -146,8 +147,6 @@ public static class Scenes {
 		joystick.radiusThumbAreaRatio = 0.1f;
 		return joystick;
 	}
-
-	static GUITexture Find(this Transform parent, int child) => (GUITexture)parent.GetComponentsInChildren(typeof(GUITexture))[child];
 
 	static GUITexture Picture(string name, float x, float y, float width, float height) {
 		GameObject picture = new GameObject(name);

@@ -1,8 +1,14 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The engine's state is static, so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Scene {
+	/// <summary>The component of type T on the scene's object of that name, active or not.</summary>
+	public static T Get<T>(string name) where T : Component => (T)Engine.Objects.First(o => o.name == name).GetComponent(typeof(T));
+}
 
 public class DemoMenuTests {
 	[Fact]

@@ -2,11 +2,10 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class DemoTests {
 	readonly Host host = new Host("demo", 960, 640);
-
-	static T Get<T>(string name) where T : Component => (T)Engine.Objects.First(o => o.name == name).GetComponent(typeof(T));
 
 	static JoystickCircle Stick => Get<JoystickCircle>("Joystick");
 

@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Scene;
 
 public class FarmTests {
 	readonly Host host = new Host("farm", 1024, 768);
-
-	static T Get<T>(string name) where T : Component => (T)Engine.Objects.First(o => o.name == name).GetComponent(typeof(T));
 
 	static Animation Dino => Get<Animation>("Dino");
 
