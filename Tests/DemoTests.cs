@@ -22,7 +22,7 @@ public class DemoTests {
 		Run("touch 0 Began 200 200", "touch 0 Moved 248 200");
 		Assert.Equal(Math.PI / 2, Stick.outputAngleRad, 4);
 		Assert.Equal(1, Stick.outputXY.x, 4);
-		Assert.Equal(0.25, Stick.outputForce, 4);
+		Assert.Equal(0.125, Stick.outputForce, 4);
 		Assert.Equal(48, Finger.pixelInset.x, 3);
 		Assert.True(Finger.color.a > 0);
 		Run("touch 0 Moved 200 400");
@@ -37,7 +37,7 @@ public class DemoTests {
 
 	[Theory]
 	[InlineData(OutputForceType.Linear, 0.5)]
-	[InlineData(OutputForceType.Cubic, 0.25)]
+	[InlineData(OutputForceType.Cubic, 0.125)]
 	[InlineData(OutputForceType.Exponential, 0.3775)]
 	public void ForceAtHalfTheRadiusFollowsTheForceType(OutputForceType type, double force) {
 		Stick.forceOutputType = type;
@@ -56,7 +56,7 @@ public class DemoTests {
 	public void WithoutDynamicLocationDistanceIsMeasuredFromTheAreasPlace() {
 		Stick.isDynamicLocation = false;
 		Run("touch 0 Began 192 128");
-		Assert.Equal(0.25, Stick.outputForce, 4);
+		Assert.Equal(0.125, Stick.outputForce, 4);
 		Assert.Equal(0.15f, Get<Transform>("ThumbArea").position.x);
 	}
 
@@ -112,9 +112,9 @@ public class DemoTests {
 	[Fact]
 	public void ButtonBSwitchesCamerasEachPress() {
 		Run("touch 1 Began 864 128", "touch 1 Ended 864 128");
-		Assert.Equal((true, false), (Get<Camera>("Camera1").gameObject.active, Get<Camera>("Camera2").gameObject.active));
-		Run("touch 1 Began 864 128", "touch 1 Ended 864 128");
 		Assert.Equal((false, true), (Get<Camera>("Camera1").gameObject.active, Get<Camera>("Camera2").gameObject.active));
+		Run("touch 1 Began 864 128", "touch 1 Ended 864 128");
+		Assert.Equal((true, false), (Get<Camera>("Camera1").gameObject.active, Get<Camera>("Camera2").gameObject.active));
 	}
 
 	[Fact]
@@ -139,7 +139,7 @@ public class DemoTests {
 	public void Camera1KeepsItsOffsetAndTurnsWithTheStick() {
 		Run("touch 1 Began 624 128", "touch 0 Began 200 200", "touch 0 Moved 248 200");
 		Assert.Equal(new Vector3(0, 8, -10).ToString(), Position("Camera1").ToString());
-		Assert.Equal(360 - 0.25 / 30, Get<Transform>("Camera1").rotation.eulerAngles.y, 3);
+		Assert.Equal(360 - 0.125 / 30, Get<Transform>("Camera1").rotation.eulerAngles.y, 3);
 		Get<FollowTransformExt>("Camera1").faceForward = true;
 		Get<Transform>("Penelope").rotation = Quaternion.Euler(0, 90, 0);
 		Run("");

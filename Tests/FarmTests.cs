@@ -86,10 +86,15 @@ public class FarmTests {
 	}
 
 	[Fact]
-	public void ButtonsAuthoredForIPhoneAreFittedAndFilledOnFourThree() {
+	public void ButtonsAreFittedAndFilledOnANarrowerOrWiderScreenThanTheEditors() {
 		host.Step("");
 		Assert.Equal("(0.1, 0.133, 1)", Get<Transform>("ButtonA").localScale + "");
 		Assert.Equal("(0.112, 0.15, 1)", Get<Transform>("ButtonB").localScale + "");
+		Host wider = new Host("farm", 960, 640);
+		Get<SetupScale>("ButtonA").aspectRatioTypeInEditorMode = Get<SetupScale>("ButtonB").aspectRatioTypeInEditorMode = AspectRatioExtended.iPad;
+		wider.Step("");
+		Assert.Equal("(0.089, 0.15, 1)", Get<Transform>("ButtonA").localScale + "");
+		Assert.Equal("(0.1, 0.169, 1)", Get<Transform>("ButtonB").localScale + "");
 	}
 
 	[Fact]

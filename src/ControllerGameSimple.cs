@@ -27,7 +27,7 @@ public class ControllerGameSimple : MonoBehaviour {
 	}
 	public void ButtonBTouchedDown ()  {
         //switch between camera 1 and camera 2 when button B pressed
-        if (isCamera1) {
+        if (!isCamera1) {
             gameObjectCamera2TopView.active = false;
             gameObjectCamera1FollowWithZoom.active = true;
         }

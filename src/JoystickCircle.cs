@@ -205,13 +205,13 @@ public class JoystickCircle : MonoBehaviour
 		
 		Rect pixelInsetFinger;
 		// Inside the radius, force grows with distance and every type reaches 1 at the rim. With
-		// 48 px of 96: Linear 0.5, Cubic 0.25, Exponential (e^0.5-1)/(e-1), which is about 0.38.
+		// 48 px of 96: Linear 0.5, Cubic 0.125, Exponential (e^0.5-1)/(e-1), which is about 0.38.
 		if ( magnitude <= radiusThumbArea )
 		{
 			if ( forceOutputType == OutputForceType.Linear )
 				outputForce = magnitude / radiusThumbArea;
 			else if ( forceOutputType == OutputForceType.Cubic)
-				outputForce = magnitude*magnitude / (radiusThumbArea*radiusThumbArea) ;
+				outputForce = magnitude*magnitude*magnitude / (radiusThumbArea*radiusThumbArea*radiusThumbArea) ;
 			else if ( forceOutputType == OutputForceType.Exponential)
 				outputForce = (Mathf.Exp(magnitude / radiusThumbArea) - 1) / (Mathf.Exp(1) - 1);
 			else

@@ -111,6 +111,16 @@ public class SetupScale : MonoBehaviour {
 						break;
 				}
 			}
+			else
+			{
+				// on a wider device the roles swap: fit keeps the height and narrows x, fill keeps the width and stretches y
+				Vector3 localScaleWide = this.transform.localScale;
+				if (scalingMode == ScaleModeExtended.ScaleToFit)
+					localScaleWide.x = this.transform.localScale.y * (standardAspectRatio * scaleTheObject) / aspectRatio;
+				else if (scalingMode == ScaleModeExtended.ScaleToFill)
+					localScaleWide.y = this.transform.localScale.x * aspectRatio / (standardAspectRatio * scaleTheObject);
+				this.transform.localScale = localScaleWide;
+			}
 		}
 	}
 }
