@@ -4,7 +4,7 @@ using System.Collections;
 public class collisiontest : MonoBehaviour {
 		
 	
-		private string  newString;
+		private string  objectName;
 		
 	
 	public	AudioClip carcollideclip = null;
@@ -96,25 +96,18 @@ public class collisiontest : MonoBehaviour {
 		}
 		
 			
-		newString = other.gameObject.name; //object name
-		
-		string genString= "_";
-		string genString2= "1";
-		string genString3= "2";
-		string genString4= "3";
-		string genString5= "4";
-		string genString6= "5";
+		objectName = other.gameObject.name;
 		
 		// Underscores and digits 1 to 5 become spaces, so "red_car_2" shows as "red car  ". Digits
 		// 0 and 6 to 9 stay.
-		newString = newString.Replace(genString," ");
-		newString = newString.Replace(genString2," ");
-		newString = newString.Replace(genString3," ");
-		newString = newString.Replace(genString4," ");
-		newString = newString.Replace(genString5," ");
-		newString = newString.Replace(genString6," ");
+		objectName = objectName.Replace("_"," ");
+		objectName = objectName.Replace("1"," ");
+		objectName = objectName.Replace("2"," ");
+		objectName = objectName.Replace("3"," ");
+		objectName = objectName.Replace("4"," ");
+		objectName = objectName.Replace("5"," ");
 		
-		GameObject.Find("objname").guiText.text =	newString;
+		GameObject.Find("objname").guiText.text =	objectName;
 		
 		yield return new WaitForSeconds(1f);
 		GameObject.Find("objname").guiText.text = string.Empty;
