@@ -103,17 +103,15 @@ public class JoystickCircle : MonoBehaviour
 		//Set alpha value to 0 if thumbArea and thumbFinger are no longer needed to be always visible
 		if (!isThumbAreaAlwaysVisible)
 		{
-			float alpha = 0;
 			Color colorThumbArea = guiThumbArea.color;
-			colorThumbArea.a = alpha;
+			colorThumbArea.a = 0;
 			guiThumbArea.color = colorThumbArea;
 		}
 		
 		if (!isThumbFingerAlwaysVisible)
 		{
-			float alpha = 0;
 			Color colorThumbFinger = guiThumbFinger.color;
-			colorThumbFinger.a = alpha;
+			colorThumbFinger.a = 0;
 			guiThumbFinger.color = colorThumbFinger;
 		}
 	}
@@ -268,10 +266,8 @@ public class JoystickCircle : MonoBehaviour
 		}
 		
 		// Make sure to set it as the final alpha setting
-		float alpha2 = alphaAfterFadeIn;
-		
 		Color colorNow2 = guiTextureForFadeIn.color;
-		colorNow2.a = alpha2;
+		colorNow2.a = alphaAfterFadeIn;
 		guiTextureForFadeIn.color = colorNow2;
 	}
 	
@@ -294,10 +290,8 @@ public class JoystickCircle : MonoBehaviour
 		}
 		
 		// Make sure to set it as the final alpha setting
-		float alpha2 = alphaAfterFadeOut;
-		
 		Color colorNow2 = guiTextureForFadeOut.color;
-		colorNow2.a = alpha2;
+		colorNow2.a = alphaAfterFadeOut;
 		guiTextureForFadeOut.color = colorNow2;
 	}
 	
@@ -323,14 +317,14 @@ public class JoystickCircle : MonoBehaviour
 	/// </summary>
 	public void TouchControlForJoystick()
 	{
-		int touchCountTemp = Input.touchCount;
-		if (touchCountTemp > 0)
+		int touchCount = Input.touchCount;
+		if (touchCount > 0)
 		{
 			// touch events
 			isResetPreviously = false;	
 			
 			bool hasTouchOnButton = false;
-			for (int i=0; i<touchCountTemp; i++)
+			for (int i=0; i<touchCount; i++)
 			{
 				Touch t = Input.GetTouch(i);
 				Vector2 touchPositionFinger = t.position - touchOffset;
