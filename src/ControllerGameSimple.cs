@@ -44,7 +44,7 @@ public class ControllerGameSimple : MonoBehaviour {
 	public void ButtonDTouchedDown ()  {
         // Each press makes a new sphere. Only the latest stays referenced, and earlier ones remain
         // in the scene.
-        generatedSphere = (GameObject)GameObject.CreatePrimitive(PrimitiveType.Sphere);
+        generatedSphere = GameObject.CreatePrimitive(PrimitiveType.Sphere);
         generatedSphere.AddComponent(typeof(Rigidbody));
         generatedSphere.rigidbody.useGravity = false;
         // The offset is in the character's space: 1.9 up and 0.5 forward.

@@ -42,8 +42,8 @@ public class SetupScale : MonoBehaviour {
 		float scaleTheObject;
 		
 		//Check the current device
-		aspectRatio = (float)(Screen.width*1f / Screen.height);
-		scaleTheObject = (float)(this.transform.localScale.x/this.transform.localScale.y);
+		aspectRatio = Screen.width*1f / Screen.height;
+		scaleTheObject = this.transform.localScale.x/this.transform.localScale.y;
 		//Get the standard ratio from editor setting (temporally)
 		switch(aspectRatioTypeInEditorMode)
 		{
